@@ -64,6 +64,17 @@ namespace MelveTor.Controls
             AllowUserToOrderColumns = true;
             AutoGenerateColumns = true;
             this.AlternatingRowsDefaultCellStyle.BackColor = Color.FromArgb(216, 229, 248);
+            if (ShowSysMenu)
+            {
+                Button btn = new Button() { Size = new Size(RowHeadersWidth, ColumnHeadersHeight), ContextMenuStrip = new ContextMenuStrip() };
+                btn.ContextMenuStrip.Items.AddRange(new ToolStripItem[] {
+                    CreateItem("SelectAll", "全选", OnSelectAll),
+                    CreateItem("ExportToExcel", "导出到Excel", OnExportToExcel),
+                    CreateItem("FrozenColumn", "冻结首列", OnFrozenColumn),
+                    CreateItem("FrozenRow", "冻结首行", OnFrozenRow) });
+                btn.Click += OnDropDown;
+                Controls.Add(btn);
+            }
             base.OnCreateControl();
         }
 

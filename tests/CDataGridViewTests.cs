@@ -12,6 +12,8 @@ namespace Tests
     {
         class HoverGrid : CDataGridView
         {
+            public List<int> Painted = new List<int>();
+            protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e) { Painted.Add(e.RowIndex); base.OnRowPostPaint(e); }
             public void EnterRow(int row) { OnCellMouseEnter(new DataGridViewCellEventArgs(0, row)); }
             public void MoveOver(int row) { OnCellMouseMove(new DataGridViewCellMouseEventArgs(0, row, 1, 1, new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0))); }
             public void LeaveRow(int row) { OnCellMouseLeave(new DataGridViewCellEventArgs(0, row)); }
@@ -83,10 +85,17 @@ namespace Tests
             grid.Rows[1].DefaultCellStyle.BackColor = Color.Pink;
 
             grid.EnterRow(1);
+            Application.DoEvents();
+            grid.Painted.Clear();
             grid.MoveOver(1);
+            Application.DoEvents();
             Assert.Equal(Color.YellowGreen, grid.Rows[1].DefaultCellStyle.BackColor);
+            Assert.Contains(1, grid.Painted);
+            grid.Painted.Clear();
             grid.LeaveRow(1);
+            Application.DoEvents();
             Assert.Equal(Color.Pink, grid.Rows[1].DefaultCellStyle.BackColor);
+            Assert.Contains(1, grid.Painted);
 
             Close(grid);
         }

@@ -162,6 +162,7 @@ namespace MelveTor.Controls
             try
             {
                 this.Rows[e.RowIndex].DefaultCellStyle.BackColor = Color.YellowGreen;
+                InvalidateRow(e.RowIndex);
             }
             catch (Exception)
             {
@@ -186,6 +187,7 @@ namespace MelveTor.Controls
             try
             {
                 this.Rows[e.RowIndex].DefaultCellStyle.BackColor = defaultcolor;
+                InvalidateRow(e.RowIndex);
             }
             catch (Exception)
             {

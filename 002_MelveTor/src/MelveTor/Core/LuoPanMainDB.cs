@@ -180,7 +180,7 @@ namespace MelveTor.Core
                                     new SQLiteParameter(Ao.pV.znn( 4220), lx),
                                     new SQLiteParameter(Ao.pV.znn( 4230), zd),
                                     new SQLiteParameter(Ao.pV.znn( 4240), zq),
-                                    new SQLiteParameter(Ao.pV.znn( 4250), DateTime.Now),
+                                    new SQLiteParameter(Ao.pV.znn( 4250), CreateTime),
                                     new SQLiteParameter(Ao.pV.znn( 3494), keyword)
                     };
             int count = new SQLiteDBHelper(path).ExecuteNonQuery(sql, parameters, true);

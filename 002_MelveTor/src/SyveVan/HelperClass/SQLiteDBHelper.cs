@@ -116,7 +116,7 @@ namespace SyveVan.HelperClass
                         {
                             cmd.CommandText = item.SQLS;
                             if (item.SP != null) cmd.Parameters.AddRange(item.SP.ToArray());
-                            rowsCount = cmd.ExecuteNonQuery();
+                            rowsCount += cmd.ExecuteNonQuery();
                         }
                         finally
                         {
@@ -141,8 +141,17 @@ namespace SyveVan.HelperClass
             if (usePwd) conn.SetPassword(Ao.pV.znn( 5810));
             SQLiteCommand cmd = new SQLiteCommand(sql, conn);
             if (parameters != null) cmd.Parameters.AddRange(parameters);
-            conn.Open();
-            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            try
+            {
+                conn.Open();
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                cmd.Dispose();
+                conn.Dispose();
+                throw;
+            }
         }
 
         public object ExecuteScalar(string sql, SQLiteParameter[] parameters, bool usePwd = false)

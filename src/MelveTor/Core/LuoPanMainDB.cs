@@ -301,9 +301,9 @@ namespace MelveTor.Core
 
         static string GetParentCategory(string cats, int parentId)
         {
-            string s = string.Format(Ao.pV.znn( 4988), parentId);
+            string sql = string.Format(Ao.pV.znn( 4988), parentId);
             SQLiteDBHelper db = new SQLiteDBHelper(System.Windows.Forms.Application.StartupPath + Ao.pV.znn( 5116));
-            DataTable dt = db.ExecuteDataTable(s, null, true);
+            DataTable dt = db.ExecuteDataTable(sql, null, true);
             if (dt != null && dt.Rows.Count > 0)
             {
                 string cat = dt.Rows[0][Ao.pV.znn( 5144)].ToString();

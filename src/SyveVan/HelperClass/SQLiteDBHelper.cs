@@ -100,7 +100,7 @@ namespace SyveVan.HelperClass
             return rowsCount;
         }
 
-        public int ExecuteNonQuery2(SQLTModel sm)
+        public int ExecuteNonQuery2(SQLTModel sqlt)
         {
             int rowsCount = 0;
             using (SQLiteConnection conn = new SQLiteConnection(connectionString))
@@ -109,7 +109,7 @@ namespace SyveVan.HelperClass
                 conn.Open();
                 using (System.Data.Common.DbTransaction tran = conn.BeginTransaction())
                 {
-                    foreach (SM item in sm.ES)
+                    foreach (SM item in sqlt.ES)
                     {
                         SQLiteCommand cmd = new SQLiteCommand(conn);
                         try

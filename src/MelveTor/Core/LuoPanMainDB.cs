@@ -117,7 +117,6 @@ namespace MelveTor.Core
         public static int InsertDB(List<XGSSCModel> items, string path, int pid)
         {
             if (items == null) return 0;
-            int count = 0;
             SQLTModel sqlt = new SQLTModel();
             sqlt.ES = new List<SM>();
             foreach (XGSSCModel item in items)
@@ -143,14 +142,12 @@ namespace MelveTor.Core
                 sqlt.ES.Add(new SM { SP = parameters.ToList(), SQLS = sql });
             }
             SQLiteDBHelper db = new SQLiteDBHelper(path);
-            count += db.ExecuteNonQuery2(sqlt);
-            return count;
+            return db.ExecuteNonQuery2(sqlt);
         }
 
         public static int InsertDB2(List<CJDJLDataItem> items, string path, int pid)
         {
             if (items == null) return 0;
-            int count = 0;
             SQLTModel sqlt = new SQLTModel();
             sqlt.ES = new List<SM>();
             foreach (CJDJLDataItem item in items)
@@ -169,8 +166,7 @@ namespace MelveTor.Core
                 sqlt.ES.Add(new SM { SP = parameters.ToList(), SQLS = sql });
             }
             SQLiteDBHelper db = new SQLiteDBHelper(path);
-            count += db.ExecuteNonQuery2(sqlt);
-            return count;
+            return db.ExecuteNonQuery2(sqlt);
         }
 
         public static int InsertHistory(string lx, string zd, string zq, DateTime CreateTime, string keyword, string path)

@@ -233,7 +233,7 @@ namespace MelveTor.Controls
 
 
 
-                StreamWriter sw = new StreamWriter(myStream, Encoding.GetEncoding(0));
+                StreamWriter sw = new StreamWriter(myStream, Encoding.Default);
                 string str = "";
 
 

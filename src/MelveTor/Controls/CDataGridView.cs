@@ -271,7 +271,7 @@ namespace MelveTor.Controls
 
                                 tempStr += Ao.pV.znn( 126);
 
-                            if (dgv.Rows[i].Cells[j].Value == null) tempStr = tempStr ?? "";
+                            if (dgv.Rows[i].Cells[j].Value == null) tempStr += "";
 
                             else tempStr += dgv.Rows[i].Cells[j].Value.ToString().Trim();
 

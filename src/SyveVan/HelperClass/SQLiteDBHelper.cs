@@ -111,16 +111,11 @@ namespace SyveVan.HelperClass
                 {
                     foreach (SM item in sqlt.ES)
                     {
-                        SQLiteCommand cmd = new SQLiteCommand(conn);
-                        try
+                        using (SQLiteCommand cmd = new SQLiteCommand(conn))
                         {
                             cmd.CommandText = item.SQLS;
                             if (item.SP != null) cmd.Parameters.AddRange(item.SP.ToArray());
                             rowsCount += cmd.ExecuteNonQuery();
-                        }
-                        finally
-                        {
-                            if (cmd != null) cmd.Dispose();
                         }
 
                     }

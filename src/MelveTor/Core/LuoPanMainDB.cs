@@ -281,9 +281,9 @@ namespace MelveTor.Core
         /// 获取对手信息
         /// </summary>
         /// <returns></returns>
-        public static DataTable GetOpponent(string path, string @where, string field = "*")
+        public static DataTable GetOpponent(string path, string where, string field = "*")
         {
-            string sql = Ao.pV.znn( 4400) + field + Ao.pV.znn( 4942) + @where;
+            string sql = Ao.pV.znn( 4400) + field + Ao.pV.znn( 4942) + where;
             try
             {
                 SQLiteDBHelper db = new SQLiteDBHelper(path);
